@@ -1,0 +1,193 @@
+// Stand-in for the Unity engine (UnityEngine): the built-in components and assets the scripts
+// touch — Camera (perspective projection on Screen.width/height), Light, Renderer, MeshRenderer,
+// LineRenderer, Material, Texture2D (reads from a blank screen), AnimationCurve, ParticleSystem,
+// AudioSource and Animator (its current state is set by host code, as the controller would).
+// Nothing is drawn or played.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        private static Camera assigned;
+
+        public float fieldOfView = 60f;
+        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+
+        // The camera host code set, else the first live, enabled camera tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                if (assigned != null) return assigned;
+                foreach (GameObject go in FrameLoop.objects)
+                    if (go.Live && go.CompareTag("MainCamera") && go.GetComponent<Camera>() is Camera c && c.enabled) return c;
+                return null;
+            }
+            set { assigned = value; }
+        }
+
+        private float TanHalfFov => (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+        private static float Aspect => Screen.width / (float)Screen.height;
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float depth = Math.Abs(p.z) < 1e-6f ? 1e-6f : p.z;
+            float nx = p.x / (depth * TanHalfFov * Aspect), ny = p.y / (depth * TanHalfFov);
+            return new Vector3((nx + 1f) / 2f * Screen.width, (ny + 1f) / 2f * Screen.height, p.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float nx = position.x / Screen.width * 2f - 1f, ny = position.y / Screen.height * 2f - 1f;
+            Vector3 p = new Vector3(nx * position.z * TanHalfFov * Aspect, ny * position.z * TanHalfFov, position.z);
+            return transform.position + transform.rotation * p;
+        }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color = Color.white;
+        public float intensity = 1f;
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material material;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class LineRenderer : Renderer
+    {
+        private Vector3[] points = new Vector3[0];
+        public Color startColor = Color.white, endColor = Color.white;
+        public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
+        public AnimationCurve widthCurve;
+
+        public int positionCount
+        {
+            get { return points.Length; }
+            set { Array.Resize(ref points, Math.Max(0, value)); }
+        }
+
+        public void SetVertexCount(int count) { positionCount = count; }
+        public void SetPosition(int index, Vector3 position) { points[index] = position; }
+        public Vector3 GetPosition(int index) => points[index];
+        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        public Color color = Color.white;
+
+        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+        public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
+        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
+    }
+
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        private readonly Color[] pixels;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width;
+            this.height = height;
+            format = textureFormat;
+            pixels = new Color[width * height];
+        }
+
+        public TextureFormat format { get; }
+        public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+
+        // The screen holds nothing, so every pixel read from it is opaque black.
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            for (int y = Math.Max(0, destY); y < height; y++)
+                for (int x = Math.Max(0, destX); x < width; x++)
+                {
+                    int sx = (int)source.x + x - destX, sy = (int)source.y + y - destY;
+                    if (sx - (int)source.x < source.width && sy - (int)source.y < source.height
+                        && sx >= 0 && sy >= 0 && sx < Screen.width && sy < Screen.height)
+                        pixels[y * width + x] = Color.black;
+                }
+        }
+
+        // There is no graphics card to upload the pixels to.
+        public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
+    }
+
+    public class AnimationCurve
+    {
+        private readonly List<Vector2> keys = new List<Vector2>();
+
+        public int length => keys.Count;
+
+        public int AddKey(float time, float value)
+        {
+            int i = keys.FindIndex(k => k.x > time);
+            if (i < 0) i = keys.Count;
+            keys.Insert(i, new Vector2(time, value));
+            return i;
+        }
+
+        public float Evaluate(float time)
+        {
+            if (keys.Count == 0) return 0f;
+            if (time <= keys[0].x) return keys[0].y;
+            for (int i = 1; i < keys.Count; i++)
+                if (time <= keys[i].x)
+                    return Mathf.Lerp(keys[i - 1].y, keys[i].y, (time - keys[i - 1].x) / (keys[i].x - keys[i - 1].x));
+            return keys[keys.Count - 1].y;
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string stateName;
+        public float normalizedTime { get; internal set; }
+        public bool IsName(string name) => name == stateName || name == "Base Layer." + stateName;
+    }
+
+    public class Animator : Behaviour
+    {
+        // Triggers are kept as bools that stay set until ResetTrigger, so host code can read them.
+        [NonSerialized] private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        [NonSerialized] internal AnimatorStateInfo state;
+
+        public void SetTrigger(string name) { bools[name] = true; }
+        public void ResetTrigger(string name) { bools[name] = false; }
+        public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => state;
+    }
+}
