@@ -1,0 +1,4 @@
+using LitJson;
+
+// A handler of a NotiCenter event: it gets the data that DispatchEvent hands on.
+public delegate void CallBack(JsonData data);

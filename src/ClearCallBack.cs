@@ -1,0 +1,2 @@
+// Runs when ClearNativeScore.CheckReset finds no reset to do.
+public delegate void ClearCallBack();
