@@ -39,11 +39,12 @@ namespace UnityEngine
             go.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
-            foreach (GameObject go in FrameLoop.objects.ToArray())
-                if (go.Live && go.GetComponent<T>() is T found) return found;
-            return null;
+            List<T> found = new List<T>();
+            foreach (GameObject go in FrameLoop.objects)
+                if (go.Live && go.GetComponent<T>() is T c) found.Add(c);
+            return found.ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object => Clone(original, null, false, default, default);
