@@ -54,6 +54,8 @@ public abstract class HostTest
         Assert(done());
     }
 
+    protected static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
+
     static void Assert(bool ok) => Xunit.Assert.True(ok);
 
     // A scene object with T, its unset GameObject, component and component-array fields each
