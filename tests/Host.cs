@@ -58,7 +58,7 @@ public abstract class HostTest
 
     static void Assert(bool ok) => Xunit.Assert.True(ok);
 
-    // A scene object with T, its unset GameObject, component and component-array fields each
+    // A scene object with T, its unset GameObject and engine component (or array) fields each
     // given a new object, and awake once they are set.
     protected static T Make<T>(string name = null) where T : Component
     {
@@ -76,7 +76,7 @@ public abstract class HostTest
         {
             if (f.GetValue(c) != null && !(f.GetValue(c) is Array a && a.Length == 0)) continue;
             Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) continue;
+            if (t.Assembly != typeof(GameObject).Assembly || !(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) continue;
             Array items = Array.CreateInstance(t, f.FieldType.IsArray ? 5 : 1);
             for (int i = 0; i < items.Length; i++)
             {
@@ -99,6 +99,7 @@ public abstract class HostTest
     protected static Uimanager Ui()
     {
         Uimanager ui = Make<Uimanager>();
+        ui.tipPanel = Make<TipPanel>();
         for (int i = 0; i < 3; i++) ui.qualityDrop.options.Add(new Dropdown.OptionData("q" + i));
         ui.qualityDrop.captionText = new GameObject("caption").AddComponent<Text>();
         ui.tipPanel.tipText = new GameObject("tip").AddComponent<Text>();

@@ -192,13 +192,20 @@ public class SceneJobTests : HostTest
         Assert.Equal(1f, Time.timeScale);
         GameManger.gmeTimeScale = 1;
 
-        AtkUi one = Make<AtkUi>(), two = Make<AtkUi>();
-        EngineHost.Run(1.9f);
-        Assert.Equal(40f, one.transform.eulerAngles.x, 2);
-        Assert.True(one.transform.position.x * two.transform.position.x < 0);
-        Assert.True(Mathf.Abs(one.transform.position.x) > 2);
-        EngineHost.Run(0.2f);
-        Assert.True(one == null && two == null);
+        // A label that goes to the left makes the next one go to the right.
+        AtkUi last = null, label = null;
+        for (int i = 0; i < 20; i++, last = label)
+        {
+            label = Make<AtkUi>();
+            EngineHost.Step();
+            Assert.Equal(40f, label.transform.eulerAngles.x, 2);
+            if (last != null && last.transform.position.x < 0)
+                Assert.True(label.transform.position.x > 0);
+        }
+        EngineHost.Run(1.5f);
+        Assert.True(Mathf.Abs(label.transform.position.x) > 2);
+        EngineHost.Run(0.5f);
+        Assert.True(label == null);
     }
 
     [Fact]
