@@ -21,6 +21,9 @@ public abstract class HostTest
         floorcreat.floorlist.Clear();
         floorcreat.movelist.Clear();
         taskManager.mytaskList.Clear();
+        taskManager.isload = false;
+        Social.reportedScores.Clear();
+        Debug.unityLogger.logEnabled = true;
         loadscence.myuser = new MyUser();
         loadscence.loadMyFuWenList.Clear();
         GameManger.coin = 0;

@@ -55,8 +55,9 @@ namespace GestureRecognizer
 {
     public static class Utility
     {
-        // A screen point, at the depth its z gives, as a point of the world seen by the main camera.
-        public static Vector3 WorldCoordinateForGesturePoint(Vector3 point) => Camera.main.ScreenToWorldPoint(point);
+        // A screen point as a point of the world seen by the main camera, on a plane 10 units in
+        // front of it (the drawing board's depth in this stand-in).
+        public static Vector3 WorldCoordinateForGesturePoint(Vector3 point) => Camera.main.ScreenToWorldPoint(new Vector3(point.x, point.y, 10f));
     }
 }
 
