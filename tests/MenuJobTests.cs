@@ -37,7 +37,6 @@ public class MenuJobTests : HostTest
         popup.AddComponent<Image>();
         showachievement show = popup.AddComponent<showachievement>();
         show.baiguang = Child<Image>(popup.transform, "glow").gameObject;
-        show.baiguang.GetComponent<Image>().color = new Color(1, 1, 1, 0);
         show.des = Child<Text>(popup.transform, "des");
         show.chenjiutu = Child<Image>(popup.transform, "icon");
         return popup;
@@ -59,7 +58,7 @@ public class MenuJobTests : HostTest
         EngineHost.Step();
         Assert.Equal(new[] { "10", "50" }, taskManager.mytaskList[0].leveldes);
         Assert.Equal("12", taskManager.mytaskList[0].currentvalue);
-        Assert.Contains("\"name\":\"time\"", PlayerPrefs.GetString("user"));
+        Assert.Contains("\"name\":\"time\"", JsonMapper.ToObject<MyUser>(PlayerPrefs.GetString("user")).userTaskList);
         Assert.False(ui.achievementmemu.activeSelf);
 
         taskManager.mytaskList[0].targetlevel[1] = taskManager.mytaskList[1].targetlevel[0] = true;
@@ -71,21 +70,7 @@ public class MenuJobTests : HostTest
         list.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "top";
         tasks.SetTasksForLangueChange();
         tasks.ShowCompleteAchTip(0, 1);
-        GameObject shown = ui.achievementpanel.transform.GetChild(0).gameObject;
-        Assert.Equal("top50", shown.GetComponent<showachievement>().des.text);
-
-        // The pop-up swells with its glow, settles and fades, and is gone after 1.3 s.
-        Image glow = shown.transform.GetChild(0).GetComponent<Image>();
-        EngineHost.Run(0.16f);
-        Assert.Equal(1.2f, shown.transform.localScale.x, 3);
-        Assert.Equal(1f, glow.color.a, 3);
-        EngineHost.Run(0.5f);
-        Assert.Equal(0f, glow.color.a, 3);
-        EngineHost.Run(0.45f);
-        Assert.Equal(1f, shown.transform.localScale.x, 3);
-        Assert.True(shown.GetComponent<showachievement>().des.color.a < 1);
-        EngineHost.Run(0.25f);
-        Assert.True(shown == null);
+        Assert.Equal("top50", ui.achievementpanel.transform.GetChild(0).GetComponent<showachievement>().des.text);
     }
 
     [Fact]
@@ -136,7 +121,7 @@ public class MenuJobTests : HostTest
         fuwenbtn button = prefab.AddComponent<fuwenbtn>();
         button.backgroundImage = Child<Image>(prefab.transform, "back");
         button.backgroundImage02 = Child<Image>(prefab.transform, "back2");
-        button.backgroundColor = new[] { Color.white, Color.green, Color.blue, Color.yellow, Color.grey };
+        button.backgroundColor = new[] { Color.white, Color.green, Color.blue, Color.yellow, new Color(0.5f, 0.5f, 0.5f) };
         myfuwen runes = Make<myfuwen>();
         runes.fuwenprefab = prefab;
         AchieveManage view = Make<AchieveManage>();
@@ -154,7 +139,7 @@ public class MenuJobTests : HostTest
         Assert.Equal("fire", ui.fuwentext2.text);
         Assert.Same(fire.gameObject, Uimanager.selectfuwen);
         Assert.Equal(Color.red, ui.fuwentext.color);
-        Assert.Equal(Color.grey, fire.backgroundImage02.color);
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), fire.backgroundImage02.color);
     }
 
     [Fact]

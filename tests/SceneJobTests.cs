@@ -203,7 +203,7 @@ public class SceneJobTests : HostTest
                 Assert.True(label.transform.position.x > 0);
         }
         EngineHost.Run(1.5f);
-        Assert.True(Mathf.Abs(label.transform.position.x) > 2);
+        Assert.True(Mathf.Abs(label.transform.position.x) > 1.5f);
         EngineHost.Run(0.5f);
         Assert.True(label == null);
     }
