@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using LitJson;
+using UnityEngine;
+using Xunit;
+using Pool = GameObjectPoolMgr.GameObjectPoolMgr;
+
+public class CoreTests : HostTest
+{
+    [Fact]
+    public void ThePoolHandsOutTakesBackAndReleasesByName()
+    {
+        Pool.ReleasePool();
+        GameObject prefab = EngineHost.Prefab(new GameObject("floor"));
+        GameObject points = new GameObject("points");
+        points.transform.SetParent(prefab.transform);
+        new GameObject("point").transform.SetParent(points.transform);
+        prefab.AddComponent<floorcreat>();
+        Pool.InitPool("floor", prefab);
+        GameObject floor = Pool.GetObject("floor", new Vector3(1, 2, 3));
+        Assert.Contains(floor, floorcreat.floorlist);
+        Assert.True(Pool.PutObject(floor.name, floor));
+        Assert.False(floor.activeSelf);
+        Assert.DoesNotContain(floor, floorcreat.floorlist);
+        Assert.Same(floor, Pool.GetObject("floor", new Vector3(4, 5, 6)));
+        Assert.Equal(new Vector3(4, 5, 6), floor.transform.position);
+
+        Pool.PutObject("floor", floor);
+        Assert.True(Pool.ReleasePool("floor"));
+        EngineHost.Step();
+        Assert.True(floor == null);
+        Assert.Throws<NotImplementedException>(() => Pool.GetObject("floor"));
+        Assert.False(Pool.PutObject("floor", new GameObject("stray")));
+        Assert.False(Pool.ReleasePool("floor"));
+    }
+
+    [Fact]
+    public void EventsReachHigherLevelsFirstAndStopOnceRemoved()
+    {
+        NotiCenter.RemoveAllEventListener();
+        var heard = new List<string>();
+        CallBack low = d => heard.Add("0:" + d), mid = d => heard.Add("2:" + d), high = d => heard.Add("5:" + d);
+        NotiCenter.AddEventListener("hit", low);
+        NotiCenter.AddEventListener("hit", high, 5);
+        NotiCenter.AddEventListener("hit", mid, 2);
+        NotiCenter.AddEventListener("hit", mid, -1);
+        NotiCenter.DispatchEvent("hit", new JsonData(1));
+        Assert.Equal(new[] { "5:1", "2:1", "0:1" }, heard);
+
+        heard.Clear();
+        NotiCenter.RemoveEventListener("hit", high);
+        NotiCenter.RemoveEventListener(2);
+        NotiCenter.DispatchEvent("hit", new JsonData(2));
+        Assert.Equal(new[] { "0:2" }, heard);
+        NotiCenter.RemoveEventListener("hit");
+        NotiCenter.DispatchEvent("hit", new JsonData(3));
+        Assert.Single(heard);
+    }
+
+    [Fact]
+    public void ZippedTextComesBackWhole()
+    {
+        string text = "ninja é " + new string('a', 3000);
+        string zipped = ZipHelper.GZipCompressString(text);
+        Assert.True(zipped.Length < text.Length);
+        Assert.Equal(text, ZipHelper.GZipDecompressString(zipped));
+        Assert.Equal("", ZipHelper.GZipCompressString(""));
+        Assert.Equal("", ZipHelper.GZipDecompressString(null));
+        Assert.Throws<FormatException>(() => ZipHelper.GZipDecompressString("not base64!"));
+    }
+
+    [Fact]
+    public void TheClockCountsFromTheEpochAndTimedCallsAreLogged()
+    {
+        long seconds = Utils.GetNowTime(), ms = Utils.GetNowTime(true);
+        Assert.InRange(seconds - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 0);
+        Assert.InRange(ms / 1000 - seconds, 0, 1);
+
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        int sum = 0;
+        Utils.getMethodExpendMS<int, int>((a, b) => sum = a + b, 2, 3);
+        Console.SetOut(console);
+        Assert.Equal(5, sum);
+        Assert.Matches(@"^total: \d+ ms", log.ToString());
+    }
+
+    [Fact]
+    public void TheScreenIsCapturedAtTheEndOfTheFrameIntoTheTextureForItsWidth()
+    {
+        myscreenphoto.t = null;
+        myscreenphoto wide = Make<myscreenphoto>();
+        wide.StartCoroutine(wide.getScreenTexture());
+        Assert.Null(myscreenphoto.t);
+        EngineHost.Step();
+        Assert.Equal(700, myscreenphoto.t.width);
+
+        Screen.width = 720;
+        myscreenphoto narrow = Make<myscreenphoto>();
+        narrow.StartCoroutine(narrow.getScreenTexture());
+        EngineHost.Step();
+        Screen.width = 1080;
+        Assert.Equal(576, myscreenphoto.t.width);
+    }
+}
