@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -77,14 +76,10 @@ public class CoreTests : HostTest
         Assert.InRange(seconds - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 0);
         Assert.InRange(ms / 1000 - seconds, 0, 1);
 
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
         int sum = 0;
-        Utils.getMethodExpendMS<int, int>((a, b) => sum = a + b, 2, 3);
-        Console.SetOut(console);
+        string log = Logged(() => Utils.getMethodExpendMS<int, int>((a, b) => sum = a + b, 2, 3));
         Assert.Equal(5, sum);
-        Assert.Matches(@"^total: \d+ ms", log.ToString());
+        Assert.Matches(@"^total: \d+ ms", log);
     }
 
     [Fact]

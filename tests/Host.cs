@@ -57,6 +57,17 @@ public abstract class HostTest
         Assert(done());
     }
 
+    // What the run wrote to the log.
+    protected static string Logged(Action run)
+    {
+        System.IO.TextWriter console = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        try { run(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     protected static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
 
     static void Assert(bool ok) => Xunit.Assert.True(ok);

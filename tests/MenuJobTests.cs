@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using LitJson;
 using UnityEngine;
@@ -142,6 +141,18 @@ public class MenuJobTests : HostTest
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), fire.backgroundImage02.color);
     }
 
+    // A press at (100, 100) held for as many frames as points, moving right by step pixels a frame.
+    static void Draw(int points, int step)
+    {
+        EngineHost.MouseAt(new Vector3(100, 100));
+        EngineHost.Press(0);
+        for (int i = 1; i <= points; i++)
+        {
+            EngineHost.Step();
+            EngineHost.MouseAt(new Vector3(100 + step * i, 100));
+        }
+    }
+
     [Fact]
     public void DrawingChargesFireMakesStrokesAndTheRefundGivesItBack()
     {
@@ -155,13 +166,7 @@ public class MenuJobTests : HostTest
         EngineHost.Step();
         paint.setIsPaint(true);
         paint.setMyTriggerenter02(true);
-        EngineHost.MouseAt(new Vector3(100, 100));
-        EngineHost.Press(0);
-        for (int i = 0; i < 10; i++)
-        {
-            EngineHost.Step();
-            EngineHost.MouseAt(new Vector3(160 + 60 * i, 100));
-        }
+        Draw(10, 60);
         LineRenderer stroke = paint.transform.GetChild(0).GetComponent<LineRenderer>();
         Assert.Equal(10, stroke.positionCount);
         Assert.Equal(90, GameSetting.hunhuonum);
@@ -182,13 +187,7 @@ public class MenuJobTests : HostTest
 
         // Eight points that all lie close together do not make a rune.
         paint.setIsPaint(true);
-        EngineHost.MouseAt(new Vector3(100, 100));
-        EngineHost.Press(0);
-        for (int i = 0; i < 8; i++)
-        {
-            EngineHost.Step();
-            EngineHost.MouseAt(new Vector3(112 + 11 * i, 100));
-        }
+        Draw(8, 11);
         Assert.False(paint.CheakStrokePoint());
     }
 
@@ -273,13 +272,8 @@ public class MenuJobTests : HostTest
     [Fact]
     public void LoadingScenesStartTheSdkHoldTheNextSceneAndLogProgress()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
         Make<LoadingScene>();
-        EngineHost.Run(0.1f);
-        Console.SetOut(console);
-        Assert.Contains("90", log.ToString());
+        Assert.Contains("90", Logged(() => EngineHost.Run(0.1f)));
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 
         loadingscence loading = Make<loadingscence>();
