@@ -125,6 +125,7 @@ public class BossManager : MonoBehaviour
 
         if (bossLifeValue > 0 && GameManger.num_lifetime > 0)
         {
+            bossTime -= Time.deltaTime;
             MoveForZhiNian();
             MoveForTanNian();
             MoveForWangNian();

@@ -26,13 +26,20 @@ public static class GameSetting
     }
 
     /// <summary>
-    /// Task 0 tracks the best score.
+    /// Task 0 tracks the best score; a task with no value yet starts at "0".
     /// </summary>
     public static void InitTaskValue()
     {
         if (taskManager.mytaskList.Count > 0)
         {
             taskManager.mytaskList[0].currentvalue = maxscore.ToString();
+        }
+        foreach (task t in taskManager.mytaskList)
+        {
+            if (t.currentvalue == null)
+            {
+                t.currentvalue = "0";
+            }
         }
     }
 

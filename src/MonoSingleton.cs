@@ -1,6 +1,6 @@
 /*
- * A MonoBehaviour of which one instance lives for the whole game: Instance finds it, or makes it
- * on a new GameObject kept across scene loads.
+ * A MonoBehaviour of which one instance lives for the whole game: Instance returns the one it
+ * made, or makes it on a new GameObject kept across scene loads.
  */
 using UnityEngine;
 

@@ -77,9 +77,8 @@ public class NotiCenter
 
 	public static void RemoveEventListener(string type,CallBack cb)
 	{
-		for (int i = 0; i < eLvList.Count; i++)
+		foreach (int eLv in eLvList.ToArray())
 		{
-			int eLv = eLvList[i];
 
 			RemoveEventListener(type, cb, eLv);
 		}
@@ -98,9 +97,8 @@ public class NotiCenter
 	{
 		String type = ncEvent;//可以扩展
 
-		for (int i = 0; i < eLvList.Count; i++)
+		foreach (int eLv in eLvList.ToArray())
 		{
-			int eLv = eLvList[i];
 			if (mEventListerners.ContainsKey(eLv) && mEventListerners[eLv].ContainsKey(type))
 			{
 				mEventListerners[eLv].Remove(type);
@@ -124,9 +122,8 @@ public class NotiCenter
 
 	public static void DispatchEvent(string type, LitJson.JsonData data)
 	{
-		for (int i = 0; i < eLvList.Count; i++)
+		foreach (int eLv in eLvList.ToArray())
 		{
-			int eLv = eLvList[i];
 			DispatchEvent(type, eLv, data);
 		}
 
