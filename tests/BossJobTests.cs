@@ -138,24 +138,19 @@ public class BossJobTests : HostTest
     [Fact]
     public void ChenBossFloorsMoveAMissedOneCostsLifeAndMoveToSendsOneOff()
     {
+        Player();
         Make<GameManger>().chenNianBossAddSpeed = 10;
         GameSetting.jiaXueNum = 5;
         EngineHost.Prefab(new GameObject("gb_null"));
         BossChenNianFloorMove[] pieces = new BossChenNianFloorMove[2];
         for (int i = 0; i < 2; i++)
         {
-            GameObject piece = new GameObject("piece");
-            piece.SetActive(false);
-            GameObject points = new GameObject("points"), point = new GameObject("point");
-            points.transform.SetParent(piece.transform);
-            point.transform.SetParent(points.transform);
-            piece.AddComponent<floorcreat>();
+            GameObject piece = Floor(new Vector3(0, 0, -10 - 50 * i));
             piece.AddComponent<MeshRenderer>();
             new GameObject("effect").AddComponent<ParticleSystem>().transform.SetParent(piece.transform);
             pieces[i] = piece.AddComponent<BossChenNianFloorMove>();
             piece.SetActive(true);
             creatfloor2.enmylist.Add(new GameObject("enemy"));
-            piece.transform.position = new Vector3(0, 0, -10 - 1000 * i);
         }
         EngineHost.Step();
         Assert.Equal(2, floorcreat.floorlist.Count);

@@ -11,11 +11,9 @@ public class CoreTests : HostTest
     public void ThePoolHandsOutTakesBackAndReleasesByName()
     {
         Pool.ReleasePool();
-        GameObject prefab = EngineHost.Prefab(new GameObject("floor"));
-        GameObject points = new GameObject("points");
-        points.transform.SetParent(prefab.transform);
-        new GameObject("point").transform.SetParent(points.transform);
-        prefab.AddComponent<floorcreat>();
+        Player();
+        GameObject prefab = EngineHost.Prefab(Floor(Vector3.zero));
+        prefab.SetActive(true);
         Pool.InitPool("floor", prefab);
         GameObject floor = Pool.GetObject("floor", new Vector3(1, 2, 3));
         Assert.Contains(floor, floorcreat.floorlist);
@@ -24,6 +22,9 @@ public class CoreTests : HostTest
         Assert.DoesNotContain(floor, floorcreat.floorlist);
         Assert.Same(floor, Pool.GetObject("floor", new Vector3(4, 5, 6)));
         Assert.Equal(new Vector3(4, 5, 6), floor.transform.position);
+        floor.SetActive(true);
+        Assert.Contains(floor, floorcreat.floorlist);
+        Assert.Contains(floor.transform.GetChild(0).GetChild(0).gameObject, floorcreat.movelist);
 
         Pool.PutObject("floor", floor);
         Assert.True(Pool.ReleasePool("floor"));

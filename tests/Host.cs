@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class HostTest
+public abstract class HostTest : IDisposable
 {
     static GameServer.Server server;
 
@@ -35,6 +35,9 @@ public abstract class HostTest
         Uimanager.buttonChange = 0;
         Uimanager.selectfuwen = null;
     }
+
+    // A script that threw during the run fails the test, though the frame loop went on after it.
+    public void Dispose() => Xunit.Assert.Empty(EngineHost.Exceptions);
 
     protected static void StartServer()
     {
@@ -99,6 +102,21 @@ public abstract class HostTest
             }
             f.SetValue(c, f.FieldType.IsArray ? items : items.GetValue(0));
         }
+    }
+
+    // An inactive floor segment as a scene holds it: a holder with one landing point under it.
+    // The path ahead is made nine points long, so the segment makes no successor of its own.
+    protected static GameObject Floor(Vector3 position)
+    {
+        while (creatfloor2.floorposition.Count < 9) creatfloor2.floorposition.Add(new GameObject("ahead"));
+        GameObject floor = new GameObject("floor");
+        floor.SetActive(false);
+        floor.transform.position = position;
+        GameObject points = new GameObject("points");
+        points.transform.SetParent(floor.transform);
+        new GameObject("point").transform.SetParent(points.transform);
+        floor.AddComponent<floorcreat>();
+        return floor;
     }
 
     protected static playercontrol Player()

@@ -198,9 +198,9 @@ public class MenuJobTests : HostTest
         myfuwen runes = Make<myfuwen>();
         runes.manfuwenMemu.SetActive(false);
         runes.hunhuobuzuMemu.SetActive(false);
-        for (int i = 0; i < 27; i++) loadscence.loadMyFuWenList.Add(new testfuwen());
         MyPaint paint = Make<MyPaint>();
         EngineHost.Step();
+        for (int i = 0; i < 27; i++) loadscence.loadMyFuWenList.Add(new testfuwen());
         paint.setIsPaint(true);
         EngineHost.MouseAt(new Vector3(100, 100));
         EngineHost.Press(0);

@@ -128,6 +128,7 @@ public class SceneJobTests : HostTest
         yunmove cloud = Make<yunmove>();
         cloud.transform.localPosition = new Vector3(6, 0, 0);
         Make<cameracontrol>().transform.position = new Vector3(0, 0, -10);
+        cameracontrol._instance.gameObject.AddComponent<Camera>();
         test facing = Make<test>();
         GameObject child = new GameObject("child");
         child.transform.SetParent(facing.transform);
