@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -50,13 +52,20 @@ public class BossJobTests : HostTest
         Assert.Equal(100f, cameracontrol._instance.GetComponent<Camera>().fieldOfView, 1);
 
         Ui();
-        Make<taskManager>();
+        GameObject list = new GameObject("tasks");
+        list.SetActive(false);
+        Row(list.transform, "best", "10");
+        Row(list.transform, "hunts", "1");
+        list.AddComponent<taskManager>();
+        list.SetActive(true);
+        EngineHost.Step();
         boss.BossSucessMenu.SetActive(false);
         boss.OnBossDie();
         Assert.False(boss.BossSucessMenu.activeSelf);
         boss.bossLifeValue = 0;
         Make<BossChenNian>().OnBossDie();
         Assert.True(boss.BossSucessMenu.activeSelf);
+        Assert.Equal("0", JsonMapper.ToObject<List<task>>(loadscence.myuser.userTaskList)[1].currentvalue);
     }
 
     [Fact]
@@ -64,13 +73,13 @@ public class BossJobTests : HostTest
     {
         BossManager boss = Boss();
         boss.isTanNianBoss = true;
-        boss.TanNianLastPos = new Vector3(4, 2, 0);
+        Floor(new Vector3(4, 2, 0)).SetActive(true);
         EngineHost.Run(2f);
         Assert.Equal(4f, boss.transform.position.x, 1);
-        boss.bossTime = -1;
-        EngineHost.Run(0.5f);
-        Assert.Equal(-20f, boss.transform.position.z, 0);
-        boss.TanNianCreatNum = 31;
+        Assert.Equal(0f, boss.transform.position.z);
+        EngineHost.Run(2.5f);
+        Assert.InRange(boss.transform.position.z, -25f, -15f);
+        for (int i = 0; i < 30; i++) Floor(new Vector3(4, 2, 10 * i)).SetActive(true);
         EngineHost.Step();
         Assert.Equal(4f, boss.bossTime);
         Assert.Equal(0, boss.TanNianCreatNum);

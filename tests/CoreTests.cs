@@ -40,22 +40,24 @@ public class CoreTests : HostTest
     {
         NotiCenter.RemoveAllEventListener();
         var heard = new List<string>();
-        CallBack low = d => heard.Add("0:" + d), mid = d => heard.Add("2:" + d), high = d => heard.Add("5:" + d);
+        CallBack low = d => heard.Add("low" + d), mid = d => heard.Add("mid" + d), high = d => heard.Add("high" + d), once = null;
+        once = d => { heard.Add("once" + d); NotiCenter.RemoveEventListener("hit", once, 3); };
         NotiCenter.AddEventListener("hit", low);
-        NotiCenter.AddEventListener("hit", high, 5);
+        NotiCenter.AddEventListener("hit", high, 6);
+        NotiCenter.AddEventListener("hit", high, 4);
+        NotiCenter.AddEventListener("hit", once, 3);
         NotiCenter.AddEventListener("hit", mid, 2);
         NotiCenter.AddEventListener("hit", mid, -1);
         NotiCenter.DispatchEvent("hit", new JsonData(1));
-        Assert.Equal(new[] { "5:1", "2:1", "0:1" }, heard);
+        Assert.Equal(new[] { "high1", "high1", "once1", "mid1", "low1" }, heard);
 
         heard.Clear();
         NotiCenter.RemoveEventListener("hit", high);
-        NotiCenter.RemoveEventListener(2);
         NotiCenter.DispatchEvent("hit", new JsonData(2));
-        Assert.Equal(new[] { "0:2" }, heard);
+        Assert.Equal(new[] { "mid2", "low2" }, heard);
         NotiCenter.RemoveEventListener("hit");
         NotiCenter.DispatchEvent("hit", new JsonData(3));
-        Assert.Single(heard);
+        Assert.Equal(2, heard.Count);
     }
 
     [Fact]

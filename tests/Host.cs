@@ -2,6 +2,7 @@
 // state before each test, objects built with their inspector fields filled, frames stepped, and
 // the server stand-in started once on a free loopback port.
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -117,6 +118,27 @@ public abstract class HostTest : IDisposable
         new GameObject("point").transform.SetParent(points.transform);
         floor.AddComponent<floorcreat>();
         return floor;
+    }
+
+    protected static T Child<T>(Transform parent, string name) where T : Component
+    {
+        T c = new GameObject(name).AddComponent<T>();
+        c.transform.SetParent(parent);
+        return c;
+    }
+
+    // A row of the achievement list: its name label, then a holder with one label per level.
+    protected static Text[] Row(Transform list, string name, params string[] levels)
+    {
+        GameObject row = new GameObject(name);
+        row.transform.SetParent(list);
+        Child<Text>(row.transform, "name").text = name;
+        Transform holder = new GameObject("levels").transform;
+        holder.SetParent(row.transform);
+        Text[] labels = levels.Select(l => Child<Text>(holder, l)).ToArray();
+        for (int i = 0; i < levels.Length; i++) labels[i].text = levels[i];
+        row.AddComponent<taskui>().levlevalue = labels;
+        return labels;
     }
 
     protected static playercontrol Player()

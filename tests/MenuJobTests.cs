@@ -9,27 +9,6 @@ using Xunit;
 
 public class MenuJobTests : HostTest
 {
-    static T Child<T>(Transform parent, string name) where T : Component
-    {
-        T c = new GameObject(name).AddComponent<T>();
-        c.transform.SetParent(parent);
-        return c;
-    }
-
-    // A row of the achievement list: its name label, then a holder with one label per level.
-    static Text[] Row(Transform list, string name, params string[] levels)
-    {
-        GameObject row = new GameObject(name);
-        row.transform.SetParent(list);
-        Child<Text>(row.transform, "name").text = name;
-        Transform holder = new GameObject("levels").transform;
-        holder.SetParent(row.transform);
-        Text[] labels = levels.Select(l => Child<Text>(holder, l)).ToArray();
-        for (int i = 0; i < levels.Length; i++) labels[i].text = levels[i];
-        row.AddComponent<taskui>().levlevalue = labels;
-        return labels;
-    }
-
     static GameObject Popup()
     {
         GameObject popup = EngineHost.Prefab(new GameObject("popup"));
