@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the built-in components and assets the scripts
 // touch — Camera (perspective projection on Screen.width/height), Light, Renderer, MeshRenderer,
-// LineRenderer, Material, Texture2D (reads from a blank screen), AnimationCurve, ParticleSystem,
+// LineRenderer, Material, Texture2D (a blank screen holds nothing to read), AnimationCurve, ParticleSystem,
 // AudioSource and Animator (its current state is set by host code, as the controller would).
 // Nothing is drawn or played.
 using System;
@@ -50,7 +50,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f;
     }
 
     public class Renderer : Component
@@ -65,7 +64,7 @@ namespace UnityEngine
     {
         private Vector3[] points = new Vector3[0];
         public Color startColor = Color.white, endColor = Color.white;
-        public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
+        public float widthMultiplier = 1f;
         public AnimationCurve widthCurve;
 
         public int positionCount
@@ -78,7 +77,8 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) => points[index];
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        // Widths only shape what is drawn, and nothing is.
+        public void SetWidth(float start, float end) { }
     }
 
     public class Material : Object
@@ -86,9 +86,8 @@ namespace UnityEngine
         private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
         public Color color = Color.white;
 
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+        public Vector2 mainTextureOffset { get { return offsets.TryGetValue("_MainTex", out Vector2 v) ? v : Vector2.zero; } set { SetTextureOffset("_MainTex", value); } }
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
-        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
     }
 
     public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
@@ -101,32 +100,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        private readonly Color[] pixels;
-
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
-            pixels = new Color[width * height];
         }
 
-        public TextureFormat format { get; }
-        public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-
-        // The screen holds nothing, so every pixel read from it is opaque black.
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
-        {
-            for (int y = Math.Max(0, destY); y < height; y++)
-                for (int x = Math.Max(0, destX); x < width; x++)
-                {
-                    int sx = (int)source.x + x - destX, sy = (int)source.y + y - destY;
-                    if (sx - (int)source.x < source.width && sy - (int)source.y < source.height
-                        && sx >= 0 && sy >= 0 && sx < Screen.width && sy < Screen.height)
-                        pixels[y * width + x] = Color.black;
-                }
-        }
+        // Nothing is drawn, so the screen holds nothing to read.
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
 
         // There is no graphics card to upload the pixels to.
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
@@ -136,24 +117,12 @@ namespace UnityEngine
     {
         private readonly List<Vector2> keys = new List<Vector2>();
 
-        public int length => keys.Count;
-
         public int AddKey(float time, float value)
         {
             int i = keys.FindIndex(k => k.x > time);
             if (i < 0) i = keys.Count;
             keys.Insert(i, new Vector2(time, value));
             return i;
-        }
-
-        public float Evaluate(float time)
-        {
-            if (keys.Count == 0) return 0f;
-            if (time <= keys[0].x) return keys[0].y;
-            for (int i = 1; i < keys.Count; i++)
-                if (time <= keys[i].x)
-                    return Mathf.Lerp(keys[i - 1].y, keys[i].y, (time - keys[i - 1].x) / (keys[i].x - keys[i - 1].x));
-            return keys[keys.Count - 1].y;
         }
     }
 
@@ -180,12 +149,11 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // Triggers are kept as bools that stay set until ResetTrigger, so host code can read them.
+        // Triggers are kept as bools that stay set, so host code can read them.
         [NonSerialized] private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         [NonSerialized] internal AnimatorStateInfo state;
 
         public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => state;

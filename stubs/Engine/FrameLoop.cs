@@ -13,36 +13,28 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode
-    {
-        None = 0, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
+    public enum KeyCode { A = 97 }
 
     public static class Input
     {
         internal static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButtonDown(int button) => (uint)button < 3 && down[button];
         public static bool GetMouseButton(int button) => (uint)button < 3 && held[button];
         public static bool GetMouseButtonUp(int button) => (uint)button < 3 && up[button];
-        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+        // Host code presses no keys.
+        public static bool GetKeyDown(KeyCode key) => false;
 
         internal static void EndFrame()
         {
             Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
-            keysDown.Clear();
         }
     }
 
@@ -59,7 +51,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal double until;
@@ -75,7 +66,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> routines = new List<Coroutine>();
         private static readonly List<Timer> timers = new List<Timer>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        private static double now, unscaledNow;
+        private static double now;
         private const double Eps = 1e-4; // float frame times summed must still reach their mark
 
         private class Timer
@@ -99,8 +90,8 @@ namespace UnityEngine
             errors.Clear();
             routines.Clear();
             timers.Clear();
-            now = unscaledNow = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = 0f;
+            now = 0;
+            Time.deltaTime = Time.time = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Array.Clear(Input.held, 0, 3);
@@ -111,12 +102,9 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             now += Time.deltaTime;
-            unscaledNow += dt;
             Time.time = (float)now;
-            Time.unscaledTime = (float)unscaledNow;
 
             foreach (MonoBehaviour b in behaviours.ToArray())
                 if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
@@ -155,18 +143,6 @@ namespace UnityEngine
             for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
             return methods[(type, name)] = m;
-        }
-
-        internal static MethodInfo FindForMessage(Type type, string name, object value)
-        {
-            if (value != null)
-                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        ParameterInfo[] ps = m.GetParameters();
-                        if (m.Name == name && ps.Length == 1 && ps[0].ParameterType.IsInstanceOfType(value)) return m;
-                    }
-            return Find(type, name);
         }
 
         internal static void Call(MonoBehaviour b, string message)
@@ -284,9 +260,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour b, string method, float delay, float repeat) =>
             timers.Add(new Timer { owner = b, method = method, due = now + delay, repeat = repeat });
 
-        internal static void CancelInvoke(MonoBehaviour b, string method) =>
-            timers.RemoveAll(t => t.owner == b && (method == null || t.method == method));
-
         private static void RunTimers(bool destroys)
         {
             foreach (Timer t in timers.ToArray())
@@ -313,17 +286,11 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             routines.Add(c);
             Advance(c);
             return c;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in routines)
-                if (c.owner == owner && (routine == null || c.routine == routine)) c.done = true;
         }
 
         private static void Advance(Coroutine c)

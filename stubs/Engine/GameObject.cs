@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): GameObject, Component, Behaviour and MonoBehaviour —
 // components, tags and layers, activation (with Awake / OnEnable / OnDisable), SendMessage,
-// coroutines and Invoke.
+// coroutines and InvokeRepeating.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,10 +22,6 @@ namespace UnityEngine
             this.name = name;
             Attach(new Transform());
             FrameLoop.objects.Add(this);
-        }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type c in components) AddComponent(c);
         }
 
         public Transform transform => t;
@@ -91,14 +87,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components)
-                if (c is T found && !c.destroyed) list.Add(found);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             if (!includeInactive && !activeInHierarchy) return default(T);
@@ -112,27 +100,16 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            foreach (GameObject go in FrameLoop.Tree(this))
-                if (includeInactive || go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
-            return list.ToArray();
-        }
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, SendMessageOptions options)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || c.destroyed) continue;
-                MethodInfo m = FrameLoop.FindForMessage(c.GetType(), methodName, value);
+                MethodInfo m = FrameLoop.Find(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                FrameLoop.Run(mb, m, m.GetParameters().Length == 0 ? null : new[] { value });
+                FrameLoop.Run(mb, m, m.GetParameters().Length == 0 ? null : new object[] { null });
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -151,12 +128,8 @@ namespace UnityEngine
         public bool CompareTag(string tag) => go.CompareTag(tag);
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -173,8 +146,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb && mb.awoken && go.Live) FrameLoop.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled => on && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -182,14 +153,8 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => FrameLoop.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) => FrameLoop.StopCoroutines(this, routine);
-        public void StopAllCoroutines() => FrameLoop.StopCoroutines(this, null);
 
-        public void Invoke(string methodName, float time) => FrameLoop.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => FrameLoop.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => FrameLoop.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => FrameLoop.CancelInvoke(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static Logger unityLogger { get; } = new Logger();
 
         public static void Log(object message) { Write(message); }
-        public static void LogWarning(object message) { Write(message); }
         public static void LogError(object message) { Write(message, true); }
         public static void LogException(Exception exception) { Write(exception, true); }
 
@@ -59,12 +58,8 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static void SetFloat(string key, float value) { values[key] = value; }
-        public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static void SetString(string key, string value) { values[key] = value; }
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
@@ -86,9 +81,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        private static int level;
-        public static int GetQualityLevel() => level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { level = index; }
+        // There is no renderer whose quality the level would set.
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { }
     }
 
     public static class Social
@@ -105,6 +99,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }
