@@ -150,7 +150,6 @@ public class BossJobTests : HostTest
         Player();
         Make<GameManger>().chenNianBossAddSpeed = 10;
         GameSetting.jiaXueNum = 5;
-        EngineHost.Prefab(new GameObject("gb_null"));
         BossChenNianFloorMove[] pieces = new BossChenNianFloorMove[2];
         for (int i = 0; i < 2; i++)
         {

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): the built-in components and assets the scripts
 // touch — Camera (perspective projection on Screen.width/height), Light, Renderer, MeshRenderer,
-// LineRenderer, Material, Texture2D (a blank screen holds nothing to read), AnimationCurve, ParticleSystem,
-// AudioSource and Animator (its current state is set by host code, as the controller would).
-// Nothing is drawn or played.
+// LineRenderer, Material, Texture2D (a blank screen holds nothing to read), AnimationCurve,
+// ParticleSystem, AudioSource and Animator (its current state is set by host code, as the
+// controller would). Nothing is drawn or played.
 using System;
 using System.Collections.Generic;
 
@@ -90,7 +90,7 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture : Object
     {
