@@ -49,6 +49,12 @@ public class MenuJobTests : HostTest
         tasks.SetTasksForLangueChange();
         tasks.ShowCompleteAchTip(0, 1);
         Assert.Equal("top50", ui.achievementpanel.transform.GetChild(0).GetComponent<showachievement>().des.text);
+
+        int shown = ui.achievementpanel.transform.childCount;
+        SceneManager.sceneCount = 2;
+        EngineHost.Key(KeyCode.A);
+        EngineHost.Step();
+        Assert.Equal(shown + 1, ui.achievementpanel.transform.childCount);
     }
 
     [Fact]
