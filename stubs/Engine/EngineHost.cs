@@ -35,10 +35,10 @@ namespace UnityEngine
             return go;
         }
 
-        // Input for the next frame: a press sets down and held, a release sets up, a key is down.
+        // Input for the next frame: a press sets down and held, a release sets up.
         public static void Press(int button) { Input.down[button] = Input.held[button] = true; }
         public static void Release(int button) { Input.held[button] = false; Input.up[button] = true; }
-        public static void Key(KeyCode key) { Input.keys.Add(key); }
+        public static void Key(KeyCode key) { Input.keysDown.Add(key); }
         public static void MouseAt(Vector3 screenPoint) { Input.mousePosition = screenPoint; }
 
         public static void SetState(Animator animator, string stateName, float normalizedTime)

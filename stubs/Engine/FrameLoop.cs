@@ -23,19 +23,19 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButtonDown(int button) => (uint)button < 3 && down[button];
         public static bool GetMouseButton(int button) => (uint)button < 3 && held[button];
         public static bool GetMouseButtonUp(int button) => (uint)button < 3 && up[button];
-        public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
         internal static void EndFrame()
         {
             Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
-            keys.Clear();
+            keysDown.Clear();
         }
     }
 
