@@ -185,9 +185,9 @@ public class taskManager : MonoBehaviour
 
         if (mytaskList.Count > 0)
         {
-            // Loops over children but indexes the list, so the list needs at least as many entries
-            // as there are children.
-            for (int i = 0; i < transform.childCount; i++)
+            // Child i shows mytaskList[i]; rows past the end of a list saved before they were
+            // added stay untinted.
+            for (int i = 0; i < transform.childCount && i < mytaskList.Count; i++)
             {
                 for (int j = 0; j < mytaskList[i].targetlevel.Length; j++)
                 {

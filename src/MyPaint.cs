@@ -181,11 +181,12 @@ public class MyPaint : MonoBehaviour {
 
                 virtualKeyPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
                 // The charge is taken only while at least 1 fire remains; it can push the balance
-                // below zero, which the check that follows clamps back to 0 in the same frame.
+                // below zero, which the check that follows clamps back to 0 in the same frame, so
+                // only what the balance held is recorded for the refund.
                 if (GameSetting.hunhuonum >= 1)
                 {
+                    subhunhuonum = subhunhuonum - Mathf.Min((int)hunhuotime, GameSetting.hunhuonum);
                     GameSetting.hunhuonum -= (int)hunhuotime;
-                    subhunhuonum = subhunhuonum - (int)hunhuotime;
                 }
                 myfuwen._instance.hunhuoui_text.text = GameSetting.hunhuonum + "";
                 Uimanager._instance.iaphunhuonum.text = GameSetting.hunhuonum + "";

@@ -38,7 +38,8 @@ public class TipPanel : MonoBehaviour
 
     public void HidePanel(int type)
     {
-        // The callback fires only after the 0.2 second shrink ends and the panel is inactive.
+        // The callback fires only after the 0.2 second shrink ends and the panel is inactive;
+        // reopening the panel first kills the shrink.
         transform.DOScale(0, 0.2f).OnComplete(() =>
         {
             this.gameObject.SetActive(false);
@@ -67,6 +68,7 @@ public class TipPanel : MonoBehaviour
         if (isShow)
             return;
         isShow = true;
+        transform.DOKill();
         transform.localScale = Vector3.zero;
         transform.DOScale(1, 0.2f);
         Debug.Log(SceneManager.GetActiveScene().buildIndex + "SceneManager.sceneCountInBuildSettings");

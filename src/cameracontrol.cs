@@ -163,14 +163,15 @@ public class cameracontrol : MonoBehaviour
     }
 
     /// <summary>
-    /// Kill(false) stops the tweens without completing them, so y, z and the field of view stay
-    /// wherever they were.
+    /// Kill(false) stops the tweens, the load tweens too, without completing them, so y, z and
+    /// the field of view stay wherever they were.
     /// </summary>
     public void cameramovedoKill()
     {
         mycameratweenerview.Kill(false);
         mycameratweenery.Kill(false);
         mycameratweenerz.Kill(false);
+        cameramovedoKill2();
     }
 
     public void cameramovedoKill2()

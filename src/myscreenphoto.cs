@@ -44,14 +44,14 @@ public class myscreenphoto : MonoBehaviour
         {
             t = t1;
 
-            t.ReadPixels(new Rect((int)(Screen.width * 0.1f), (int)(Screen.height * 0.405f), (int)(Screen.width * 0.88f), Screen.height), 0, 0, false);
+            t.ReadPixels(new Rect((int)(Screen.width * 0.1f), (int)(Screen.height * 0.405f), (int)(Screen.width * 0.8f), (int)(Screen.height * 0.5f)), 0, 0, false);
         }
         else
         {
             t = t2;
             // The offset centres a 1080 by 1920 layout; on a 1440 by 2560 screen it reads from
             // capx + 180 and capy + 320.
-            t.ReadPixels(new Rect((capx+Mathf.Abs(Screen.width-1080) / 2), (capy + Mathf.Abs(Screen.height-1920) / 2), Screen.width,Screen.height), 0, 0, false);
+            t.ReadPixels(new Rect((capx+Mathf.Abs(Screen.width-1080) / 2), (capy + Mathf.Abs(Screen.height-1920) / 2), capwidth,capheight), 0, 0, false);
         }
 
         // Apply uploads the pixels that were read, so the texture can be displayed.

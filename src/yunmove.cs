@@ -17,7 +17,7 @@ public class yunmove : MonoBehaviour
     void Update()
     {
         float speednumber = Random.Range(0, 100);
-        transform.Translate(new Vector3(-1, 0, 0) * 0.01f * speednumber * Time.deltaTime);
+        transform.Translate(new Vector3(1, 0, 0) * 0.01f * speednumber * Time.deltaTime);
         if (transform.localPosition.x > 5.9f)
         {
             transform.localPosition = new Vector3(-5.9f, transform.localPosition.y, transform.localPosition.z);

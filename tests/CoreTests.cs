@@ -92,13 +92,13 @@ public class CoreTests : HostTest
         myscreenphoto wide = Make<myscreenphoto>();
         wide.StartCoroutine(wide.getScreenTexture());
         Assert.Null(myscreenphoto.t);
-        EngineHost.Step();
+        Assert.DoesNotContain("out of bounds", Logged(() => EngineHost.Step()));
         Assert.Equal(700, myscreenphoto.t.width);
 
         Screen.width = 720;
         myscreenphoto narrow = Make<myscreenphoto>();
         narrow.StartCoroutine(narrow.getScreenTexture());
-        EngineHost.Step();
+        Assert.DoesNotContain("out of bounds", Logged(() => EngineHost.Step()));
         Screen.width = 1080;
         Assert.Equal(576, myscreenphoto.t.width);
     }

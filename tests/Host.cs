@@ -61,14 +61,15 @@ public abstract class HostTest : IDisposable
         Assert(done());
     }
 
-    // What the run wrote to the log.
+    // What the run wrote to the log, errors too.
     protected static string Logged(Action run)
     {
-        System.IO.TextWriter console = Console.Out;
+        System.IO.TextWriter console = Console.Out, errors = Console.Error;
         System.IO.StringWriter log = new System.IO.StringWriter();
         Console.SetOut(log);
+        Console.SetError(log);
         try { run(); }
-        finally { Console.SetOut(console); }
+        finally { Console.SetOut(console); Console.SetError(errors); }
         return log.ToString();
     }
 

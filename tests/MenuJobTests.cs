@@ -55,6 +55,15 @@ public class MenuJobTests : HostTest
         EngineHost.Key(KeyCode.A);
         EngineHost.Step();
         Assert.Equal(shown + 1, ui.achievementpanel.transform.childCount);
+
+        // A list saved before a row was added still opens, with the new row left untracked.
+        list.SetActive(false);
+        Row(list.transform, "coins", "5");
+        taskManager.isload = false;
+        list.AddComponent<taskManager>().achievements = tasks.achievements;
+        list.SetActive(true);
+        EngineHost.Step();
+        Assert.Equal(2, taskManager.mytaskList.Count);
     }
 
     [Fact]
@@ -174,6 +183,18 @@ public class MenuJobTests : HostTest
         paint.setIsPaint(true);
         Draw(8, 11);
         Assert.False(paint.CheakStrokePoint());
+
+        // A charge above the balance takes only what is left, and only that is refunded.
+        EngineHost.Release(0);
+        EngineHost.Step();
+        paint.mChongHua();
+        GameSetting.hunhuonum = 1;
+        paint.hunhuotime = 5;
+        paint.setIsPaint(true);
+        Draw(1, 60);
+        Assert.Equal(0, GameSetting.hunhuonum);
+        paint.mChongHua();
+        Assert.Equal(1, GameSetting.hunhuonum);
     }
 
     [Fact]
@@ -298,5 +319,16 @@ public class MenuJobTests : HostTest
         EngineHost.Run(0.15f);
         Assert.Equal(1, answer);
         Assert.False(ui.tipPanel.gameObject.activeSelf);
+
+        // Reopened while it still shrinks, the dialog stays open and waits for its own answer.
+        ui.Tip("Again?");
+        EngineHost.Run(0.25f);
+        ui.tipPanel.HidePanel(0);
+        EngineHost.Run(0.1f);
+        ui.tipPanel.Tip("Really?", code => answer = code);
+        EngineHost.Run(0.3f);
+        Assert.True(ui.tipPanel.gameObject.activeSelf);
+        Assert.Equal(1f, ui.tipPanel.transform.localScale.x, 3);
+        Assert.Equal(1, answer);
     }
 }

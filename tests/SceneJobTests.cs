@@ -126,7 +126,7 @@ public class SceneJobTests : HostTest
         bg.player = player;
         bg.yueliang.transform.position = new Vector3(5, 20, 50);
         yunmove cloud = Make<yunmove>();
-        cloud.transform.localPosition = new Vector3(6, 0, 0);
+        cloud.transform.localPosition = new Vector3(5.8f, 0, 0);
         Make<cameracontrol>().transform.position = new Vector3(0, 0, -10);
         cameracontrol._instance.gameObject.AddComponent<Camera>();
         test facing = Make<test>();
@@ -140,7 +140,7 @@ public class SceneJobTests : HostTest
         player.transform.position = new Vector3(1, 0, 30);
         EngineHost.Run(1f);
         Assert.True(Near(new Vector3(6, 20, 80), bg.yueliang.transform.position));
-        Assert.True(cloud.transform.localPosition.x < -5.8f);
+        Assert.InRange(cloud.transform.localPosition.x, -5.9f, -5f);
         Assert.Equal(0f, child.transform.forward.z + 1, 3);
         Assert.Equal(45f, row.transform.eulerAngles.x, 2);
     }

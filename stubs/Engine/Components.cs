@@ -106,8 +106,14 @@ namespace UnityEngine
             this.height = height;
         }
 
-        // Nothing is drawn, so the screen holds nothing to read.
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
+        // Nothing is drawn, so the screen holds nothing to read; a region past the screen or the
+        // texture gets Unity's error.
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            if (source.x < 0 || source.y < 0 || source.x + source.width > Screen.width || source.y + source.height > Screen.height
+                || destX + source.width > width || destY + source.height > height)
+                Debug.LogError("Trying to read pixel out of bounds");
+        }
 
         // There is no graphics card to upload the pixels to.
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }

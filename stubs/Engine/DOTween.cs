@@ -1,7 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): tweens that run on the engine's frame loop on scaled time,
 // with the OutQuad ease DOTween uses by default. Only the calls the scripts make are here:
 // DOTween.To, the Transform / Camera / Light / Image / Text / Material shortcuts, and the null-safe
-// OnComplete, Kill, Play, Pause and IsPlaying extensions.
+// OnComplete, Kill, Play, Pause and IsPlaying extensions, and DOKill by target.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -74,6 +74,13 @@ namespace DG.Tweening
             }
         }
 
+        internal static int Kill(Object target, bool complete)
+        {
+            List<Tween> hit = tweens.FindAll(tw => ReferenceEquals(tw.target, target) && !tw.killed);
+            hit.ForEach(tw => tw.Kill(complete));
+            return hit.Count;
+        }
+
         internal static void Reset() { tweens.Clear(); }
     }
 
@@ -94,6 +101,8 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+
         private static Vector3 With(Vector3 v, int axis, float value) { v[axis] = value; return v; }
 
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration) =>
