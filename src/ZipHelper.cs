@@ -26,9 +26,8 @@ public class ZipHelper
         }
         else
         {
-            byte[] rawData = System.Text.Encoding.UTF8.GetBytes(rawString.ToString());
-            string baseStr = Convert.ToBase64String(Compress(rawData));
-            return baseStr;
+            byte[] rawData = System.Text.Encoding.UTF8.GetBytes(rawString);
+            return Convert.ToBase64String(Compress(rawData));
         }
     }
 
@@ -46,7 +45,7 @@ public class ZipHelper
         // Closing flushes the remaining compressed data and the GZip footer into ms; reading ms
         // before this would give a truncated stream.
         compressedzipStream.Close();
-        return ms.ToArray() as byte[];
+        return ms.ToArray();
     }
 
     /// <summary>
@@ -65,9 +64,8 @@ public class ZipHelper
         {
             // Input that is not valid Base64 makes Convert.FromBase64String throw a
             // FormatException.
-            byte[] zippedData = Convert.FromBase64String(zippedString.ToString());
-            string uzipStr = (string)(System.Text.Encoding.UTF8.GetString(Decompress(zippedData)));
-            return uzipStr;
+            byte[] zippedData = Convert.FromBase64String(zippedString);
+            return System.Text.Encoding.UTF8.GetString(Decompress(zippedData));
         }
     }
 
@@ -97,7 +95,7 @@ public class ZipHelper
             }
         }
         compressedzipStream.Close();
-        return ms.ToArray() as byte[];
+        return ms.ToArray();
     }
 
 }
