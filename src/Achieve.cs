@@ -109,7 +109,7 @@ public class taskManager : MonoBehaviour
         //模拟成就
         if (Input.GetKeyDown(KeyCode.A))
         {
-            GameObject ob1 = Instantiate(achievements) as GameObject;
+            GameObject ob1 = Instantiate(achievements);
             Debug.Log(UnityEngine.SceneManagement.SceneManager.sceneCount);
             if (UnityEngine.SceneManagement.SceneManager.sceneCount == 2)
             {
@@ -246,7 +246,7 @@ public class taskManager : MonoBehaviour
     //显示完成成就的提示
     public void ShowCompleteAchTip(int i, int k)
     {
-        GameObject ob1 = Instantiate(achievements) as GameObject;
+        GameObject ob1 = Instantiate(achievements);
         ob1.GetComponent<showachievement>().des.text = mytaskList[i].name + mytaskList[i].leveldes[k];
         ob1.transform.SetParent(Uimanager._instance.achievementpanel.transform);
         ob1.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);
@@ -273,7 +273,7 @@ public class taskManager : MonoBehaviour
                 // elsewhere they keep growing.
                 if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 2)
                 {
-                    GameObject ob1 = Instantiate(achievements) as GameObject;
+                    GameObject ob1 = Instantiate(achievements);
                     ob1.GetComponent<showachievement>().des.text = mytaskList[i].name + mytaskList[i].leveldes[j];
                     ob1.transform.SetParent(Uimanager._instance.achievementpanel.transform);
                     ob1.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);
