@@ -48,7 +48,7 @@ public class InitGame : MonoBehaviour
         else
         {
 
-            ResultClass data = (ResultClass)Convert.ChangeType(result, typeof(ResultClass));
+            ResultClass data = (ResultClass)result;
 
 			// The two rates must sum to 100, otherwise both fall back to 50; for example 70 and 20
 			// sum to 90, so each becomes 50.

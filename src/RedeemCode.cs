@@ -72,7 +72,7 @@ public class RedeemCode : MonoBehaviour
         }
         else
         {
-            ResultClass cls = (ResultClass)System.Convert.ChangeType(result, typeof(ResultClass));
+            ResultClass cls = (ResultClass)result;
             Debug.Log("error:" + error + "  result:" + cls.awardChange.money);
             string str = "兑换成功,获得";
             // Each part is added only when it is non-zero; for example, money 100 and fragment 0
