@@ -137,21 +137,21 @@ public class NotiCenter
 			return;
 		}
 
-		Dictionary<string, CallBack> L1 = mEventListerners[eLv];
+		Dictionary<string, CallBack> levelListeners = mEventListerners[eLv];
 
-		if (!L1.ContainsKey(type))
+		if (!levelListeners.ContainsKey(type))
 		{
 			return;
 		}
 
-		if (L1[type] == null)
+		if (levelListeners[type] == null)
 		{
 			return;
 		}
 
 		// The invocation list is a snapshot, so handlers added or removed during dispatch do not
 		// change which handlers this round calls.
-		Delegate[] dArr = (mEventListerners[eLv][type] as Delegate).GetInvocationList();
+		Delegate[] dArr = mEventListerners[eLv][type].GetInvocationList();
 		for (int i = 0; i < dArr.Length; i++)
 		{
 			CallBack cb = dArr[i] as CallBack;
