@@ -29,61 +29,61 @@ public class MyPayVidoes : MonoBehaviour
 
 	public void mCheakPay(string str)
 	{
-		string[] i = str.Split('/');
+		string[] parts = str.Split('/');
 		
 	     // The label still shows the previous count, so reaching the goal means old count equals
 	     // goal minus one; for example "5/6" after the sixth ad pays 1500 coins and shows "0/6".
-	     if (int.Parse(i[0]) == int.Parse(i[1]) - 1)
+	     if (int.Parse(parts[0]) == int.Parse(parts[1]) - 1)
 		 {
 			 // Only goals 6, 10, 20, 30 and 100 pay; any other goal at its last ad neither pays
 			 // nor updates the label.
-			 if (int.Parse(i[1]) == 6)
+			 if (int.Parse(parts[1]) == 6)
 			 {
 				 GameManger.coin += 1500;
 				 vidoesnum = 0;
 				 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-				 documentnumText.text = vidoesnum + "/" + i[1];
+				 documentnumText.text = vidoesnum + "/" + parts[1];
 				 Uimanager._instance.RewardMemu.SetActive(true);
 
 				 return;
 			 }
 
-			 if (int.Parse(i[1]) == 10)
+			 if (int.Parse(parts[1]) == 10)
 			 {
 				 GameManger.coin += 3999;
 				 vidoesnum = 0;
 				 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-				 documentnumText.text = vidoesnum + "/" + i[1];
+				 documentnumText.text = vidoesnum + "/" + parts[1];
 				 Uimanager._instance.RewardMemu.SetActive(true);
 
 				 return;
 			 }
-			 if (int.Parse(i[1]) == 20)
+			 if (int.Parse(parts[1]) == 20)
 			 {
 				 GameManger.coin += 9999;
 				 vidoesnum = 0;
 				 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-				 documentnumText.text = vidoesnum + "/" + i[1];
+				 documentnumText.text = vidoesnum + "/" + parts[1];
 				 Uimanager._instance.RewardMemu.SetActive(true);
 
 				 return;
 			 }
-			 if (int.Parse(i[1]) == 30)
+			 if (int.Parse(parts[1]) == 30)
 			 {
 				 GameManger.coin += 14999;
 				 vidoesnum = 0;
 				 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-				 documentnumText.text = vidoesnum + "/" + i[1];
+				 documentnumText.text = vidoesnum + "/" + parts[1];
 				 Uimanager._instance.RewardMemu.SetActive(true);
 
 				 return;
 			 }
-			 if (int.Parse(i[1]) == 100)
+			 if (int.Parse(parts[1]) == 100)
 			 {
 				 GameManger.coin += 50000;
 				 vidoesnum = 0;
 				 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-				 documentnumText.text = vidoesnum + "/" + i[1];
+				 documentnumText.text = vidoesnum + "/" + parts[1];
 				 Uimanager._instance.RewardMemu.SetActive(true);
 
 				 return;
@@ -93,7 +93,7 @@ public class MyPayVidoes : MonoBehaviour
 		 {
 			 // Shows the new count, already raised by OnAdClose.
 			 var documentnumText = gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
-			 documentnumText.text = vidoesnum + "/" + i[1];
+			 documentnumText.text = vidoesnum + "/" + parts[1];
         }
 	}
 
