@@ -24,7 +24,7 @@ public class Utils
     {
         // Ticks are 100 ns units, so dividing by 10000 gives milliseconds; for example 25,000,000
         // ticks becomes 2500 ms, which the integer division below turns into 2 s.
-        long elapsedMs = (DateTime.Now.Ticks - startTime.Ticks) / 10000L;
+        long elapsedMs = (DateTime.Now.Ticks - startTime.Ticks) / TimeSpan.TicksPerMillisecond;
         if (isReturnMS)
         {
             return elapsedMs;
