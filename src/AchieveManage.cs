@@ -20,8 +20,8 @@ public class AchieveManage : MonoBehaviour
     private List<GameObject> list;
 
     // 边界
-    private float scroRect_MinHight;
-    private float scroRect_MaxHight;
+    private float scroRect_MinX;
+    private float scroRect_MaxX;
 
     private void Awake()
     {
@@ -36,7 +36,7 @@ public class AchieveManage : MonoBehaviour
         Debug.Log("sclopos= " + scroRect.transform.localPosition.x);
         // The band is symmetric around world x 0 rather than around the scroll view; with the
         // scroll view at x 2, buttons between -2.5 and 2.5 are shown.
-        scroRect_MaxHight = scroRect.transform.position.x + 0.5f;
+        scroRect_MaxX = scroRect.transform.position.x + 0.5f;
 
                StartCoroutine(IEShowInit());
     }
@@ -66,7 +66,7 @@ public class AchieveManage : MonoBehaviour
     {
         Vector3 v3 = item.position;
         GameObject go = item.gameObject;
-        if (v3.x >= -scroRect_MaxHight && v3.x <= scroRect_MaxHight)
+        if (v3.x >= -scroRect_MaxX && v3.x <= scroRect_MaxX)
         {
             ShowItem(go);
         }
