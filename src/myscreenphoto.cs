@@ -26,7 +26,7 @@ public class myscreenphoto : MonoBehaviour
     private void Awake()
     {
         _instance = this;
-        t1 = new Texture2D((int)(Screen.width* 0.8f), (int)(Screen.height * 0.5f), TextureFormat.RGB24, true); ;
+        t1 = new Texture2D((int)(Screen.width* 0.8f), (int)(Screen.height * 0.5f), TextureFormat.RGB24, true);
         t2 = new Texture2D(capwidth, capheight, TextureFormat.RGB24, true);
     }
 

@@ -40,7 +40,7 @@ public class showachievement : MonoBehaviour
     IEnumerator OnTwComplete()
     {
         yield return new WaitForSeconds(0.6f);
-        transform.DOScale(1f, 0.3f); ;
+        transform.DOScale(1f, 0.3f);
         // The panel's own color with alpha 0 is the fade target for des and chenjiutu too, so they
         // also take on the panel's RGB as they fade.
         Color fadeColor = transform.GetComponent<Image>().color;
