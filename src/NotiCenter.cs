@@ -151,7 +151,7 @@ public class NotiCenter
 
 		// The invocation list is a snapshot, so handlers added or removed during dispatch do not
 		// change which handlers this round calls.
-		Delegate[] dArr = mEventListerners[eLv][type].GetInvocationList();
+		Delegate[] dArr = levelListeners[type].GetInvocationList();
 		for (int i = 0; i < dArr.Length; i++)
 		{
 			CallBack cb = dArr[i] as CallBack;
